@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Pause : MonoBehaviour {
+
+	public static bool pause;
+	public GameObject pauseObject;
+}

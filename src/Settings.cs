@@ -1,0 +1,7 @@
+public static class Settings {
+
+	public enum Table { Hockey, Cosmos }
+
+	public static Table table;
+	public static bool vibration = true;
+}
