@@ -8,15 +8,15 @@ public class CameraSize : MonoBehaviour {
 	public GameObject background;
 
 	void Awake () {
-		float whRatio = (float)Screen.height / (float)Screen.width;
-		resize = ((float)standartWidth / (float)standartHeight) * whRatio;
+		float whRatio = (float)Screen.height / Screen.width;
+		resize = (float)standartWidth / standartHeight * whRatio;
 		float imageResize = (monoBackground)? 1: resize;
 		if (standartHeight < standartWidth) {
 			float buf = resize;
 			resize = imageResize;
 			imageResize = buf;
 		}
-		if (whRatio > ((float)standartHeight / (float)standartWidth)) {
+		if (whRatio > (float)standartHeight / standartWidth) {
 			Vector3 scale = background.transform.localScale;
 			background.transform.localScale = new Vector3(scale.x * imageResize, scale.y * resize, scale.z);
 		} else {
