@@ -29,10 +29,6 @@ public class CameraSize : MonoBehaviour {
 			resize = imageResize;
 			imageResize = buf;
 		}
-#if UNITY_EDITOR
 		camera.orthographicSize *= resize;
-#else
-		camera.orthographicSize *= resize;
-#endif
 	}
 }
